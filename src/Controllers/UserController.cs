@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using EAD_project_4.Models;
+namespace EAD_project_4.Controllers
+{
+    public class UserController : Controller
+    {
+        //
+        // GET: /User/
+        IUserRepository iud;
+
+        public UserController(IUserRepository obj)
+        {
+            this.iud = obj;
+
+        }
+        public ActionResult Index()
+        {
+            return View();
+        }
+          public ActionResult menu()
+        {
+            return View();
+        }
+        public ActionResult contact()
+        {
+            return View();
+        }
+        public ActionResult faq()
+        {
+            return View();
+        }
+        public ActionResult search()
+        {
+            return View();
+        }
+        public ActionResult add()
+        {
+            return View();
+        }
+        public ActionResult RecipePage()
+        {
+            return View();
+        }
+        public ActionResult GetMenu(int id)
+        {
+            EAD_project_4.Models.Database1Entities2 db = new EAD_project_4.Models.Database1Entities2();
+            List<EAD_project_4.Models.Recipe> recipe= iud.getMenu(id);
+
+            return View("CategoryMenu", recipe);
+
+        }
+        public ActionResult getRecipe(int id) 
+        {
+            Recipe r = iud.getRec(id);
+
+            return View("RecipePage", r);
+        }
+        [ValidateAntiForgeryToken]
+        [HttpPost]
+        public ActionResult SearchRec(EAD_project_4.Models.Recipe r)
+        {
+            String n = r.Name;
+
+            EAD_project_4.Models.Recipe res = iud.searchRecipe(n);
+            if (res.Name != null)
+            {
+                return View("RecipePage", res);
+            }
+            return View("index");
+
+        }
+
+        [ValidateAntiForgeryToken]
+        [HttpPost]
+        public ActionResult suggest(Suggestion s)
+        {
+            if (ModelState.IsValid)
+            {
+                iud.saveSuggestion(s);
+            }
+            return View("index");
+
+        }
+        public JsonResult searchShow()
+        {
+            string text = Request["sender"];
+            List<Recipe> shw = iud.showMenu(text);
+            return Json(shw,JsonRequestBehavior.AllowGet);
+        }
+        
+    }
+}
