@@ -101,7 +101,7 @@ namespace EAD_project_4.Controllers
         }
         public ActionResult logout()
         {
-
+            Session.Clear();
             return View("../User/Index");
         }
         [HttpPost]
@@ -156,7 +156,7 @@ namespace EAD_project_4.Controllers
                 
                 iad.delete(id);
            }
-            return View("adminstart");
+            return View("adminStart");
         }
         [HttpPost]
         public  ActionResult adminLogin(Admin ad)
@@ -185,10 +185,10 @@ namespace EAD_project_4.Controllers
                 var path = Server.MapPath("/Images/" + filename);
                 file.SaveAs(path);
                 int id = rc.Id;
-                string name = Request["nam"];
+                string name = Request["Name"];
                 string cat = Request["category"];
-                string ing = Request["ing"];
-                string rec = Request["rec"];
+                string ing = Request["Ingredients"];
+                string rec = Request["Recipe1"];
                 string img = "/Images/" + filename;
                 iad.update(id, name, cat, ing, rec,img);
             

@@ -69,7 +69,7 @@ namespace EAD_project_4.Controllers
             {
                 return View("RecipePage", res);
             }
-            return View("index");
+            return View("Index");
 
         }
 
@@ -81,7 +81,7 @@ namespace EAD_project_4.Controllers
             {
                 iud.saveSuggestion(s);
             }
-            return View("index");
+            return View("Index");
 
         }
         public JsonResult searchShow()
