@@ -12,5 +12,4 @@ setsid ./start.sh > "$SITE.log" 2>&1 &
 site=$!
 trap 'kill -- -$site' EXIT
 curl -sf -m 300 --retry 60 --retry-connrefused --retry-delay 1 -o /dev/null "http://127.0.0.1:$PORT/"
-curl -sf "http://127.0.0.1:$PORT/User/searchShow?sender=Pakistani"
-echo
+SITE_URL=http://127.0.0.1:$PORT dotnet test tests
