@@ -6,7 +6,7 @@ SITE=$(realpath "${SITE:-$(dirname "$0")/src}")
 PORT=${PORT:-8080}
 RUN=$(mktemp -d)
 [ -f "$SITE/App_Data/Database1.sqlite" ] || sqlite3 "$SITE/App_Data/Database1.sqlite" < "$SITE/App_Data/Database1.sql"
-mkdir -p "$SITE/Images" "$RUN/logs"
+mkdir -p "$SITE/Images"
 cat > "$RUN/nginx.conf" <<EOF
 daemon off;
 pid nginx.pid;
