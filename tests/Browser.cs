@@ -13,6 +13,9 @@ namespace EAD_project_4.Tests
     {
         public static readonly byte[] Picture = { 137, 80, 78, 71, 1, 2, 3 };
 
+        /// <summary>The extension of the file name that Post gives the image.</summary>
+        public string ImageType = ".png";
+
         private readonly HttpClient http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false })
         {
             BaseAddress = new Uri(Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080")
@@ -65,7 +68,7 @@ namespace EAD_project_4.Tests
                 var multipart = new MultipartFormDataContent();
                 foreach (var pair in pairs)
                     multipart.Add(new StringContent(pair.Value), pair.Key);
-                multipart.Add(new ByteArrayContent(image), "image", Unique("picture") + ".png");
+                multipart.Add(new ByteArrayContent(image), "image", Unique("picture") + ImageType);
                 content = multipart;
             }
             return http.PostAsync(action, content).Result.Content.ReadAsStringAsync().Result;

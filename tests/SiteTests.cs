@@ -143,6 +143,23 @@ namespace EAD_project_4.Tests
         }
 
         [Fact]
+        public void AdminPostsWithoutSessionChangeNothing()
+        {
+            string name = Browser.Unique("guest"), dish = Browser.Unique("Kheer"), id = admin.AddRecipe(dish, "Indian");
+            visitor.Post("/User/contact", "/Admin/adminAdd", null, "Name", name, "Password", "x");
+            visitor.Post("/User/contact", "/Admin/Create", null, "Name", name + "2", "Password", "x");
+            visitor.Post("/User/contact", "/Admin/addRec", Browser.Picture, "Name", name, "Category", "Indian", "Ingredients", "a", "Recipe1", "b");
+            visitor.Post("/User/contact", "/Admin/updateRec", Browser.Picture, "Id", id, "Name", name, "Category", "Indian", "Ingredients", "a", "Recipe1", "b");
+            visitor.Post("/User/contact", "/Admin/deleteRec", null, "id", id);
+            Assert.Equal("true", admin.Get("/Admin/CheckUserName?UserName=" + name));
+            Assert.Equal("true", admin.Get("/Admin/CheckUserName?UserName=" + name + "2"));
+            string menu = admin.Get("/User/searchShow?sender=Indian");
+            Assert.Contains(dish, menu);
+            Assert.DoesNotContain(name, menu);
+            Assert.Equal(HttpStatusCode.Redirect, visitor.Send("/Admin/viewSuggestions").StatusCode);
+        }
+
+        [Fact]
         public void WrongPasswordShowsTheHomePage()
         {
             Assert.Contains("<a href=\"/User/menu\">", visitor.Login("admin", "wrong"));
@@ -178,6 +195,16 @@ namespace EAD_project_4.Tests
         {
             string name = Browser.Unique("Soup");
             Assert.Equal("", admin.AddRecipe(name, "Thai", ""));
+        }
+
+        [Fact]
+        public void FileThatIsNotAnImageIsRefused()
+        {
+            string name = Browser.Unique("Satay"), id = admin.AddRecipe(name, "Thai");
+            admin.ImageType = ".txt";
+            Assert.Equal("", admin.AddRecipe(name + "New", "Thai"));
+            admin.Post("/Admin/update", "/Admin/updateRec", Browser.Picture, "Id", id, "Name", name + "New", "Category", "Thai", "Ingredients", "a", "Recipe1", "b");
+            Assert.Contains("<h1>" + name + "</h1>", admin.Get("/Admin/getRecipe/" + id));
         }
 
         [Fact]

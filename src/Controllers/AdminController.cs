@@ -13,6 +13,7 @@ namespace EAD_project_4.Controllers
         //
         // GET: /Admin/
         IAdminRepository iad;
+        static readonly string[] imageTypes = { ".jpg", ".jpeg", ".png", ".gif", ".bmp" };
 
         public AdminController(IAdminRepository obj)
         {
@@ -107,6 +108,10 @@ namespace EAD_project_4.Controllers
         [HttpPost]
         public  ActionResult adminAdd(Admin ad)
         {
+            if (Session["userName"] == null)
+            {
+                return Redirect("/Admin/login");
+            }
 
             iad.save(ad);
             return View("adminStart");
@@ -114,6 +119,10 @@ namespace EAD_project_4.Controllers
         [HttpPost]
         public ActionResult Create(Admin ob)
         {
+            if (Session["userName"] == null)
+            {
+                return Redirect("/Admin/login");
+            }
             if (ModelState.IsValid)
             {
                 iad.save(ob);
@@ -124,10 +133,18 @@ namespace EAD_project_4.Controllers
         [ValidateAntiForgeryToken]
         public  ActionResult addRec(Recipe obj)
         {
+            if (Session["userName"] == null)
+            {
+                return Redirect("/Admin/login");
+            }
             if (ModelState.IsValid)
             {
                 var file = Request.Files["image"];
                 var filename = Path.GetFileName(file.FileName);
+                if (!imageTypes.Contains(Path.GetExtension(filename).ToLowerInvariant()))
+                {
+                    return View("adminStart");
+                }
                 var path = Server.MapPath("/Images/" + filename);
                 file.SaveAs(path);
                 Recipe rec = new Recipe();
@@ -148,6 +165,10 @@ namespace EAD_project_4.Controllers
         [ValidateAntiForgeryToken]
         public  ActionResult deleteRec()
         {
+            if (Session["userName"] == null)
+            {
+                return Redirect("/Admin/login");
+            }
            
             if (ModelState.IsValid)
             {
@@ -178,18 +199,29 @@ namespace EAD_project_4.Controllers
         [ValidateAntiForgeryToken]
         public  ActionResult updateRec(Recipe rc)
         {
+            if (Session["userName"] == null)
+            {
+                return Redirect("/Admin/login");
+            }
             if (ModelState.IsValid)
             {
                 var file = Request.Files["image"];
                 var filename = Path.GetFileName(file.FileName);
+                if (filename != "" && !imageTypes.Contains(Path.GetExtension(filename).ToLowerInvariant()))
+                {
+                    return View("adminStart");
+                }
                 var path = Server.MapPath("/Images/" + filename);
-                file.SaveAs(path);
+                if (filename != "")
+                {
+                    file.SaveAs(path);
+                }
                 int id = rc.Id;
                 string name = Request["Name"];
                 string cat = Request["category"];
                 string ing = Request["Ingredients"];
                 string rec = Request["Recipe1"];
-                string img = "/Images/" + filename;
+                string img = filename != "" ? "/Images/" + filename : null;
                 iad.update(id, name, cat, ing, rec,img);
             
              }
@@ -198,12 +230,20 @@ namespace EAD_project_4.Controllers
         public ActionResult getRecipe(int id)
         {
             Recipe r = iad.getRec(id);
+            if (r == null)
+            {
+                return HttpNotFound();
+            }
 
             return  View("RecipePage",r);           
         }
 
         public ActionResult viewSuggestions()
         {
+            if (Session["userName"] == null)
+            {
+                return Redirect("/Admin/login");
+            }
             EAD_project_4.Models.Database1Entities2 db = new EAD_project_4.Models.Database1Entities2();
             List<Suggestion> suggest = db.Suggestions.ToList();
             return View("viewSuggestions",suggest);

@@ -55,6 +55,10 @@ namespace EAD_project_4.Controllers
         public ActionResult getRecipe(int id) 
         {
             Recipe r = iud.getRec(id);
+            if (r == null)
+            {
+                return HttpNotFound();
+            }
 
             return View("RecipePage", r);
         }

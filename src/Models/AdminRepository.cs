@@ -122,7 +122,7 @@ namespace EAD_project_4.Models
         {
             using (Database1Entities2 DBa = new Database1Entities2())
             {
-                Recipe men = DBa.Recipes.First(x => x.Id.Equals(id));
+                Recipe men = DBa.Recipes.FirstOrDefault(x => x.Id.Equals(id));
                 return men;
             }
         }

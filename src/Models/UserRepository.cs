@@ -26,9 +26,8 @@ namespace EAD_project_4.Models
 
             using (Database1Entities2 db2 = new Database1Entities2())
             {
-                // First throws InvalidOperationException when no recipe has this Id, rather than
-                // returning null.
-                Recipe n = db2.Recipes.First(x => x.Id.Equals(id));
+                // FirstOrDefault returns null when no recipe has this Id.
+                Recipe n = db2.Recipes.FirstOrDefault(x => x.Id.Equals(id));
 
                 return n;
             }
