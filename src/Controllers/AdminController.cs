@@ -250,7 +250,6 @@ namespace EAD_project_4.Controllers
         }
         public ActionResult GetMenu(int id)
         {
-            EAD_project_4.Models.Database1Entities2 db = new EAD_project_4.Models.Database1Entities2();
              List<Recipe> recip = iad.getMenu(id);
 
              return View("CategoryMenu1", recip);

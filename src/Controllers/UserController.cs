@@ -46,7 +46,6 @@ namespace EAD_project_4.Controllers
         }
         public ActionResult GetMenu(int id)
         {
-            EAD_project_4.Models.Database1Entities2 db = new EAD_project_4.Models.Database1Entities2();
             List<EAD_project_4.Models.Recipe> recipe= iud.getMenu(id);
 
             return View("CategoryMenu", recipe);
