@@ -133,44 +133,36 @@ namespace EAD_project_4.Models
                List<Recipe> cat = db.Recipes.Where(x => x.Category.Equals("Pakistani")).ToList();
                if (id == 1)
                {
-                   cat = null;
                    cat = db.Recipes.Where(x => x.Category.Equals("Pakistani")).ToList();
                }
                else if (id == 2)
                {
-                   cat = null;
                    cat = db.Recipes.Where(x => x.Category.Equals("Indian")).ToList();
                }
                else if (id == 3)
                {
-                   cat = null;
                    cat = db.Recipes.Where(x => x.Category.Equals("Chinese")).ToList();
                }
                else if (id == 4)
                {
-                   cat = null;
                    cat = db.Recipes.Where(x => x.Category.Equals("Thai")).ToList();
                }
                else if (id == 5)
                {
-                   cat = null;
                    cat = db.Recipes.Where(x => x.Category.Equals("Italian")).ToList();
                }
 
                else if (id == 6)
                {
-                   cat = null;
                    cat = db.Recipes.Where(x => x.Category.Equals("Bengali")).ToList();
                }
 
                else if (id == 7)
                {
-                   cat = null;
                    cat = db.Recipes.Where(x => x.Category.Equals("Singaporian")).ToList();
                }
                else if (id == 8)
                {
-                   cat = null;
                    cat = db.Recipes.Where(x => x.Category.Equals("Drinks")).ToList();
                } 
                return cat;
@@ -181,8 +173,7 @@ namespace EAD_project_4.Models
         {
             using (Database1Entities2 db = new Database1Entities2())
             {
-                List<Recipe> cat = null ;
-                cat = db.Recipes.Where(x => x.Category.Equals(name)).ToList();
+                List<Recipe> cat = db.Recipes.Where(x => x.Category.Equals(name)).ToList();
                 return cat;
             }
         }

@@ -71,44 +71,34 @@ namespace EAD_project_4.Models
                 // Italian, 6 Bengali, 7 Singaporian, 8 Drinks.
                 if (id == 1)
                 {
-                    n = null;
-
                     n = db2.Recipes.Where(x => x.Category.Equals("Pakistani")).ToList();
                 }
                 else if (id == 2)
                 {
-                    n = null;
-
                     n = db2.Recipes.Where(x => x.Category.Equals("Indian")).ToList();
                 }
                 else if (id == 3)
                 {
-                    n = null;
                     n = db2.Recipes.Where(x => x.Category.Equals("Chinese")).ToList();
                 }
                 else if (id == 4)
                 {
-                    n = null;
                     n = db2.Recipes.Where(x => x.Category.Equals("Thai")).ToList();
                 }
                 else if (id == 5)
                 {
-                    n = null;
                     n = db2.Recipes.Where(x => x.Category.Equals("Italian")).ToList();
                 }
                 else if (id == 6)
                 {
-                    n = null;
                     n = db2.Recipes.Where(x => x.Category.Equals("Bengali")).ToList();
                 }
                 else if (id == 7)
                 {
-                    n = null;
                     n = db2.Recipes.Where(x => x.Category.Equals("Singaporian")).ToList();
                 }
                 else if (id == 8)
                 {
-                    n = null;
                     n = db2.Recipes.Where(x => x.Category.Equals("Drinks")).ToList();
                 }
                 return n;
@@ -119,11 +109,9 @@ namespace EAD_project_4.Models
         {
             using (Database1Entities2 db2 = new Database1Entities2())
             {
-                List<Recipe> n = null;
-
                 // Matches the category exactly, so the name must use the spelling stored in the
                 // database.
-                n = db2.Recipes.Where(x => x.Category.Equals(name)).ToList();
+                List<Recipe> n = db2.Recipes.Where(x => x.Category.Equals(name)).ToList();
 
                 return n;
             }
