@@ -11,14 +11,14 @@ namespace EAD_project_4.Models
 
         public void save(Admin ad)
         {
-            using (Database1Entities2 obj = new Database1Entities2())
+            using (Database1Entities2 db = new Database1Entities2())
             {
 
-                bool ok = obj.Admins.Any(x => x.Name.Equals(ad.Name));
+                bool ok = db.Admins.Any(x => x.Name.Equals(ad.Name));
                 if (ok == false)
                 {
-                    obj.Admins.Add(ad);
-                    obj.SaveChanges();
+                    db.Admins.Add(ad);
+                    db.SaveChanges();
                 }
 
             }
@@ -26,10 +26,10 @@ namespace EAD_project_4.Models
         //adding recipe
         public void addRec(Recipe rec)
         {
-            using(Database1Entities2 abc=new Database1Entities2()){
+            using(Database1Entities2 db=new Database1Entities2()){
 
-                abc.Recipes.Add(rec);
-                abc.SaveChanges();
+                db.Recipes.Add(rec);
+                db.SaveChanges();
             }
         }
         public bool checkAvailability(string name)
@@ -48,15 +48,15 @@ namespace EAD_project_4.Models
 
         public void delete(int id)
         {
-            using (Database1Entities2 a = new Database1Entities2())
+            using (Database1Entities2 db = new Database1Entities2())
             {
 
-                bool ok = a.Recipes.Any(x => x.Id.Equals(id));
+                bool ok = db.Recipes.Any(x => x.Id.Equals(id));
                 if (ok == true)
                 {
-                    Recipe n = a.Recipes.First(x => x.Id.Equals(id));
-                    a.Recipes.Remove(n);
-                    a.SaveChanges();
+                    Recipe n = db.Recipes.First(x => x.Id.Equals(id));
+                    db.Recipes.Remove(n);
+                    db.SaveChanges();
                 }
             }
 
@@ -120,10 +120,10 @@ namespace EAD_project_4.Models
         }
         public Recipe getRec(int id)
         {
-            using (Database1Entities2 DBa = new Database1Entities2())
+            using (Database1Entities2 db = new Database1Entities2())
             {
-                Recipe men = DBa.Recipes.FirstOrDefault(x => x.Id.Equals(id));
-                return men;
+                Recipe recipe = db.Recipes.FirstOrDefault(x => x.Id.Equals(id));
+                return recipe;
             }
         }
         public List<Recipe> getMenu(int id)
@@ -169,11 +169,11 @@ namespace EAD_project_4.Models
 
            }
         }
-        public List<Recipe> showMenu(string name)
+        public List<Recipe> showMenu(string category)
         {
             using (Database1Entities2 db = new Database1Entities2())
             {
-                List<Recipe> cat = db.Recipes.Where(x => x.Category.Equals(name)).ToList();
+                List<Recipe> cat = db.Recipes.Where(x => x.Category.Equals(category)).ToList();
                 return cat;
             }
         }

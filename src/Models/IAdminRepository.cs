@@ -27,7 +27,7 @@ namespace EAD_project_4.Models
 
         List<Recipe> getMenu(int id);
 
-        List<Recipe> showMenu(string name);
+        List<Recipe> showMenu(string category);
 
         Recipe searchRecipe(string name);
     }

@@ -7,7 +7,7 @@ namespace EAD_project_4.Models
     /// </summary>
     public interface IUserRepository
     {
-        void saveSuggestion(Suggestion ad);
+        void saveSuggestion(Suggestion suggestion);
 
         Recipe getRec(int id);
 
@@ -15,6 +15,6 @@ namespace EAD_project_4.Models
 
         List<Recipe> getMenu(int id);
 
-        List<Recipe> showMenu(string name);
+        List<Recipe> showMenu(string category);
     }
 }

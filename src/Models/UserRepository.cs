@@ -12,11 +12,11 @@ namespace EAD_project_4.Models
     /// </summary>
     public class UserRepository : IUserRepository
     {
-        public void saveSuggestion(Suggestion ad)
+        public void saveSuggestion(Suggestion suggestion)
         {
             using (Database1Entities2 db2 = new Database1Entities2())
             {
-                db2.Suggestions.Add(ad);
+                db2.Suggestions.Add(suggestion);
                 db2.SaveChanges();
             }
         }
@@ -105,13 +105,13 @@ namespace EAD_project_4.Models
             }
         }
 
-        public List<Recipe> showMenu(string name)
+        public List<Recipe> showMenu(string category)
         {
             using (Database1Entities2 db2 = new Database1Entities2())
             {
-                // Matches the category exactly, so the name must use the spelling stored in the
+                // Matches the category exactly, so it must use the spelling stored in the
                 // database.
-                List<Recipe> n = db2.Recipes.Where(x => x.Category.Equals(name)).ToList();
+                List<Recipe> n = db2.Recipes.Where(x => x.Category.Equals(category)).ToList();
 
                 return n;
             }
